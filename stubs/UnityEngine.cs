@@ -38,7 +38,7 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		internal List<Component> components = new List<Component> ();
-		internal float? dueTime;
+		internal double? dueTime;
 		bool active = true;
 
 		public GameObject (string name)
@@ -308,7 +308,7 @@ namespace UnityEngine
 	public static class PlayerLoop
 	{
 		public static List<GameObject> objects = new List<GameObject> ();
-		internal static float time;
+		internal static double time;
 
 		public static IEnumerable<GameObject> Active ()
 		{
@@ -325,11 +325,13 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			time += deltaTime;
 			SceneManager.Load ();
-			var fresh = Behaviours ().Where (b => !b.started).ToList ();
-			fresh.ForEach (b => b.Call ("Awake"));
-			foreach (var b in fresh) {
-				b.started = true;
-				b.Call ("Start");
+			List<MonoBehaviour> fresh;
+			while ((fresh = Behaviours ().Where (b => !b.started).ToList ()).Count > 0) {
+				fresh.ForEach (b => b.Call ("Awake"));
+				foreach (var b in fresh) {
+					b.started = true;
+					b.Call ("Start");
+				}
 			}
 			foreach (var phase in new [] { "Update", "LateUpdate" })
 				foreach (var b in Behaviours ().Where (b => b.started))
