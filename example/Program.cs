@@ -69,9 +69,15 @@ public static class Program
 	public static bool Click (string objectName, string method)
 	{
 		var target = GameObject.Find (objectName);
-		var script = target?.GetComponents<MonoBehaviour> ().FirstOrDefault (b => b.GetType ().GetMethod (method) != null);
-		script?.GetType ().GetMethod (method).Invoke (script, null);
-		return script != null;
+		if (target != null)
+			foreach (var script in target.GetComponents<MonoBehaviour> ()) {
+				var button = script.GetType ().GetMethod (method);
+				if (button != null) {
+					button.Invoke (script, null);
+					return true;
+				}
+			}
+		return false;
 	}
 
 	public static void Hit ()
@@ -96,8 +102,9 @@ public static class Program
 				Console.WriteLine ("{0}: \"{1}\" {2}", o.name, text.text, text.color);
 			if (o.tag == "Player" || o.tag == "Enemy" || o.GetComponent<CameraFollow> () != null)
 				Console.WriteLine ("{0} at {1}", o.name, o.transform.position);
-			if (o.GetComponent<AudioSource> () != null)
-				Console.WriteLine ("volume " + o.GetComponent<AudioSource> ().volume);
+			var audio = o.GetComponent<AudioSource> ();
+			if (audio != null)
+				Console.WriteLine ("volume " + audio.volume);
 		}
 		Console.WriteLine ("prefs: " + string.Join (", ", PlayerPrefs.values.Select (p => p.Key + "=" + p.Value)));
 	}
@@ -119,7 +126,7 @@ public static class Program
 	{
 		var prefab = new GameObject (name) { tag = parts.Length > 0 ? "Enemy" : "Untagged" };
 		foreach (var part in parts)
-			typeof (GameObject).GetMethod ("AddComponent").MakeGenericMethod (part).Invoke (prefab, null);
+			prefab.AddComponent (part);
 		Resources.Add (prefab);
 	}
 

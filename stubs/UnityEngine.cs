@@ -68,9 +68,15 @@ namespace UnityEngine
 			return components.OfType<T> ().ToArray ();
 		}
 
-		public T AddComponent<T> () where T : Component, new()
+		public T AddComponent<T> () where T : Component
 		{
-			var part = new T { gameObject = this };
+			return (T)AddComponent (typeof (T));
+		}
+
+		public Component AddComponent (Type componentType)
+		{
+			var part = (Component)Activator.CreateInstance (componentType);
+			part.gameObject = this;
 			components.Add (part);
 			return part;
 		}
