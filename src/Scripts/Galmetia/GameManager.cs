@@ -29,7 +29,7 @@ public class GameManager : MonoBehaviour {
 	public Text totalDeerText;
 	public Text RemainDeerText;
 	public GameObject [] Deers;
-	bool togle;
+	bool showAds;
 	float counter;
 	// Use this for initialization
 	void Start () {
@@ -52,7 +52,7 @@ public class GameManager : MonoBehaviour {
 		Player.gameObject.SetActive (true);
 		totalTime = 30;
 		killed =0;
-		togle = true;
+		showAds = true;
 		if(MenuManager.LevelNo == 1)
 		{
 			Player.transform.position = PlayerStartPoints[0].transform.position;
@@ -175,10 +175,10 @@ public class GameManager : MonoBehaviour {
 							{
 							totalTime-=Time.deltaTime;
 							}
-			float minites = Mathf.Floor(totalTime/60);
+			float minutes = Mathf.Floor(totalTime/60);
 			float sec = totalTime %60;
 	
-			timeText.text = string.Format("{0:00}:{1:00}",minites,sec );
+			timeText.text = string.Format("{0:00}:{1:00}",minutes,sec );
 			if(totalTime <5){
 				timeText.color = Color.red;
 			}
@@ -210,7 +210,7 @@ public class GameManager : MonoBehaviour {
 								}
 								Player.gameObject.SetActive (false);
 						}
-			totalDeerText.text = string.Format("({0:0}"+"/"+"{1:0})",DeerRemain,totaldeer);
+			totalDeerText.text = string.Format("({0:0}/{1:0})",DeerRemain,totaldeer);
 				} else if (MenuManager.LevelNo >= 7) {
 					if (deerspawned <= NoOfDeer) {
 					float timeToSpawn = 4;
@@ -240,20 +240,20 @@ public class GameManager : MonoBehaviour {
 						}
 						Player.gameObject.SetActive (false);
 					}
-						totalDeerText.text = string.Format("({0:0}"+"/"+"{1:0})",killed,NoOfDeer);
+						totalDeerText.text = string.Format("({0:0}/{1:0})",killed,NoOfDeer);
 				
 				}
 	}
 	/// all method are used for buttons 
 	public void OnPause(){
-		if(togle)
+		if(showAds)
 		{
 			if(PlayerPrefs.GetInt ("removeads") == 0){
 				AdsManager.Instance.LevelPauseddd ();
 				AdsManager.Instance.nativeaddLarge();
 				AdsManager.Instance.nativeaddsmall();
 			}
-			togle =false;
+			showAds =false;
 		}
 		Loading.gameObject.SetActive (false);
 		GamePlay.gameObject.SetActive (false);
@@ -263,7 +263,7 @@ public class GameManager : MonoBehaviour {
 		Player.gameObject.SetActive (false);
 	}
 	public void OnResume(){
-		togle=true;
+		showAds=true;
 		Loading.gameObject.SetActive (false);
 		GamePlay.gameObject.SetActive (true);
 		Player.gameObject.SetActive (true);
@@ -277,14 +277,14 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 	public void OnGameOver(){
-		if(togle)
+		if(showAds)
 		{
 			if(PlayerPrefs.GetInt ("removeads") == 0){
 				AdsManager.Instance.LevelFailleddd ();
 				AdsManager.Instance.nativeaddLarge();
 				AdsManager.Instance.nativeaddsmall();
 			}
-			togle =false;
+			showAds =false;
 		}
 		Loading.gameObject.SetActive (false);
 		GamePlay.gameObject.SetActive (false);
@@ -294,14 +294,14 @@ public class GameManager : MonoBehaviour {
 		Player.gameObject.SetActive (false);
 	}
 	public void OnComplet(){
-		if(togle)
+		if(showAds)
 		{
 			if(PlayerPrefs.GetInt ("removeads") == 0){
 				AdsManager.Instance.LevelCompleteee ();
 				AdsManager.Instance.nativeaddLarge();
 				AdsManager.Instance.nativeaddsmall();
 			}
-			togle =false;
+			showAds =false;
 		}
 		Loading.gameObject.SetActive (false);
 		GamePlay.gameObject.SetActive (false);
