@@ -6,10 +6,10 @@ public class BuckRun : MonoBehaviour {
 	public bool isDead;
 	int indexTarget;
 	int counter;
-	bool togle ;
+	bool countKill ;
 	// Use this for initialization
 	void Start () {
-		togle = true;
+		countKill = true;
 		anim = GetComponent<Animator> ();
 		agent = GetComponent <NavMeshAgent>();
 	
@@ -30,9 +30,9 @@ public class BuckRun : MonoBehaviour {
 		anim.GetComponent<Animator> ().SetBool ("dead", true);
 		
 		Destroy (gameObject, 3f);
-		if (togle) {
+		if (countKill) {
 			GameObject.Find("GameManager").GetComponent<GameManager>().killed++;
-			togle= false;
+			countKill= false;
 		}
 	}
 	void Walk(){
