@@ -11,7 +11,7 @@ public class CommandoManager : MonoBehaviour {
 	public GameObject HeliCopterPAtroling;
 	public GameObject CommandoHeliCompter;
 	int totalPatrol;
-	int totalStanging;
+	int totalStanding;
 	public int totalEnemy;
 	int total;
 	public Text totalEnemyText;
@@ -36,91 +36,91 @@ public class CommandoManager : MonoBehaviour {
 		if (demoint == 1)
 		{
 			totalPatrol = 7;
-			totalStanging = 7;
-			totalEnemy = totalPatrol+totalStanging+7;
+			totalStanding = 7;
+			totalEnemy = totalPatrol+totalStanding+7;
 			HeliCopterPAtroling.gameObject.SetActive(true);
 		}
 		if (MenuManager.LevelNo == 1) {
 			totalPatrol =6;
-			totalStanging = 6;
+			totalStanding = 6;
 			Tank.gameObject.SetActive(false);
 			HeliCopterPAtroling.gameObject.SetActive(false);
 			CommandoHeliCompter.gameObject.SetActive(false);
-			totalEnemy = totalPatrol+totalStanging;
+			totalEnemy = totalPatrol+totalStanding;
 		}
 		else if (MenuManager.LevelNo == 2) {
 			totalPatrol =7;
-			totalStanging = 7;
+			totalStanding = 7;
 			Tank.gameObject.SetActive(false);
 			HeliCopterPAtroling.gameObject.SetActive(true);
 			CommandoHeliCompter.gameObject.SetActive(false);
-			totalEnemy = totalPatrol+totalStanging;
+			totalEnemy = totalPatrol+totalStanding;
 		}
 		else if (MenuManager.LevelNo == 3) {
 			totalPatrol =8;
-			totalStanging = 8;
+			totalStanding = 8;
 			Tank.gameObject.SetActive(false);
 			HeliCopterPAtroling.gameObject.SetActive(true);
 			CommandoHeliCompter.gameObject.SetActive(false);
-			totalEnemy = totalPatrol+totalStanging;
+			totalEnemy = totalPatrol+totalStanding;
 		}
 	else if (MenuManager.LevelNo == 4) {
 			totalPatrol =9;
-			totalStanging = 9;
+			totalStanding = 9;
 			Tank.gameObject.SetActive(true);
 			HeliCopterPAtroling.gameObject.SetActive(true);
 			CommandoHeliCompter.gameObject.SetActive(false);
-			totalEnemy = totalPatrol+totalStanging;
+			totalEnemy = totalPatrol+totalStanding;
 		}
 		else if (MenuManager.LevelNo == 5) {
 			totalPatrol =6;
-			totalStanging = 6;
+			totalStanding = 6;
 			Tank.gameObject.SetActive(true);
 			HeliCopterPAtroling.gameObject.SetActive(true);
 			CommandoHeliCompter.gameObject.SetActive(true);
-			totalEnemy = totalPatrol+totalStanging+7;
+			totalEnemy = totalPatrol+totalStanding+7;
 		}
 		else if (MenuManager.LevelNo == 6) {
 			totalPatrol =7;
-			totalStanging = 7;
+			totalStanding = 7;
 			Tank.gameObject.SetActive(true);
 			HeliCopterPAtroling.gameObject.SetActive(true);
 			CommandoHeliCompter.gameObject.SetActive(true);
-			totalEnemy = totalPatrol+totalStanging+7;
+			totalEnemy = totalPatrol+totalStanding+7;
 		}
 		else if (MenuManager.LevelNo == 7) {
 			totalPatrol =8;
-			totalStanging = 8;
+			totalStanding = 8;
 			Tank.gameObject.SetActive(true);
 			HeliCopterPAtroling.gameObject.SetActive(true);
 			CommandoHeliCompter.gameObject.SetActive(true);
-			totalEnemy = totalPatrol+totalStanging+7;
+			totalEnemy = totalPatrol+totalStanding+7;
 		}
 		else if (MenuManager.LevelNo == 8) {
 			totalPatrol =10;
-			totalStanging = 10;
+			totalStanding = 10;
 			Tank.gameObject.SetActive(true);
 			HeliCopterPAtroling.gameObject.SetActive(true);
 			CommandoHeliCompter.gameObject.SetActive(true);
-			totalEnemy = totalPatrol+totalStanging+7;
+			totalEnemy = totalPatrol+totalStanding+7;
 		}
 		else if (MenuManager.LevelNo == 9) {
 			totalPatrol =11;
-			totalStanging = 11;
+			totalStanding = 11;
 			Tank.gameObject.SetActive(true);
 			HeliCopterPAtroling.gameObject.SetActive(true);
 			CommandoHeliCompter.gameObject.SetActive(true);
-			totalEnemy = totalPatrol+totalStanging+7;
+			totalEnemy = totalPatrol+totalStanding+7;
 		}
 		else if (MenuManager.LevelNo == 10) {
 			totalPatrol =12;
-			totalStanging = 12;
+			totalStanding = 12;
 			Tank.gameObject.SetActive(true);
 			HeliCopterPAtroling.gameObject.SetActive(true);
 			CommandoHeliCompter.gameObject.SetActive(true);
-			totalEnemy = totalPatrol+totalStanging+7;
+			totalEnemy = totalPatrol+totalStanding+7;
 		}
-		total = totalPatrol +totalStanging;
+		total = totalPatrol +totalStanding;
 	}
 	
 	// Update is called once per frame
@@ -131,21 +131,21 @@ public class CommandoManager : MonoBehaviour {
 						counter += Time.deltaTime;
 						if (timeToSpawn < counter) {
 								StandingSoldiers ();
-								SoldierSwaping ();
+								PatrollingSoldiers ();
 								 counter = 0;
 						}
 				}
 
 	}
-	void SoldierSwaping(){
-		int A = Random.Range(0,SoldierSpawn.Length);
-		Instantiate(SoldierPatroling,SoldierSpawn[A].transform.position,SoldierSpawn[A].transform.rotation);
+	void PatrollingSoldiers(){
+		int index = Random.Range(0,SoldierSpawn.Length);
+		Instantiate(SoldierPatroling,SoldierSpawn[index].transform.position,SoldierSpawn[index].transform.rotation);
 		spawnedSoldier++;
 	}
 	void StandingSoldiers()
 	{
-		int A = Random.Range(0,StandingSpawn.Length);
-		Instantiate(SoldierStanding,StandingSpawn[A].transform.position,StandingSpawn[A].transform.rotation);
+		int index = Random.Range(0,StandingSpawn.Length);
+		Instantiate(SoldierStanding,StandingSpawn[index].transform.position,StandingSpawn[index].transform.rotation);
 		spawnedSoldier++;
 	}
 }
